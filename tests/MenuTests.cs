@@ -10,7 +10,7 @@ namespace ZOAD.Tests
         [Fact]
         public void AboutShowsNameAndVersionAndCloses()
         {
-            Ui.Run(() =>
+            Ui.Run(program =>
             {
                 string shown = null;
                 Ui.Answer = form =>
@@ -19,37 +19,28 @@ namespace ZOAD.Tests
                     Ui.Press(form, "OK");
                     return true;
                 };
-                using (Program program = new Program())
-                {
-                    program.Menu("About Z.O.A.D....");
-                    Assert.Equal("Z.O.A.D.\nZ-Stack Over-the-Air Download Version " + typeof(MainForm).Assembly.GetName().Version, shown);
-                }
+                program.Menu("About Z.O.A.D....");
+                Assert.Equal("Z.O.A.D.\nZ-Stack Over-the-Air Download Version " + typeof(MainForm).Assembly.GetName().Version, shown);
             });
         }
 
         [Fact]
         public void HelpOpensTheHelpFileBesideTheProgram()
         {
-            Ui.Run(() =>
+            Ui.Run(program =>
             {
-                using (Program program = new Program())
-                {
-                    program.Menu("Help");
-                    Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(new System.Uri(typeof(MainForm).Assembly.CodeBase).LocalPath), "ZOAD_Help.chm")));
-                }
+                program.Menu("Help");
+                Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(new System.Uri(typeof(MainForm).Assembly.CodeBase).LocalPath), "ZOAD_Help.chm")));
             });
         }
 
         [Fact]
         public void ExitClosesTheMainWindow()
         {
-            Ui.Run(() =>
+            Ui.Run(program =>
             {
-                using (Program program = new Program())
-                {
-                    program.Menu("E&xit");
-                    Assert.True(program.Form.IsDisposed || !program.Form.Visible);
-                }
+                program.Menu("E&xit");
+                Assert.True(program.Form.IsDisposed || !program.Form.Visible);
             });
         }
     }

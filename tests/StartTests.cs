@@ -9,18 +9,15 @@ namespace ZOAD.Tests
         [Fact]
         public void MainWindowOpensInItsFirstState()
         {
-            Ui.Run(() =>
+            Ui.Run(program =>
             {
-                using (Program program = new Program())
-                {
-                    Assert.Equal(new[] { "Networks", "Devices" }, program.Find<TabControl>("ultraTabControl1").TabPages.Cast<TabPage>().Select(t => t.Text));
-                    Assert.True(program.Button("ScanForNetworksBTN").Enabled);
-                    Assert.True(program.Button("UpDongleBTN").Enabled);
-                    Assert.False(program.Button("JoinNetworkBTN").Enabled);
-                    Assert.False(program.Button("ScanForDevicesBTN").Enabled);
-                    Assert.False(program.Button("SendImgBTN").Enabled);
-                    Assert.False(program.Button("RestartDevBTN").Enabled);
-                }
+                Assert.Equal(new[] { "Networks", "Devices" }, program.Find<TabControl>("ultraTabControl1").TabPages.Cast<TabPage>().Select(t => t.Text));
+                Assert.True(program.Button("ScanForNetworksBTN").Enabled);
+                Assert.True(program.Button("UpDongleBTN").Enabled);
+                Assert.False(program.Button("JoinNetworkBTN").Enabled);
+                Assert.False(program.Button("ScanForDevicesBTN").Enabled);
+                Assert.False(program.Button("SendImgBTN").Enabled);
+                Assert.False(program.Button("RestartDevBTN").Enabled);
             });
         }
     }

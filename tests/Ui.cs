@@ -44,8 +44,11 @@ namespace ZOAD.Tests
             thread.Start();
         }
 
-        /// <summary>Runs a test's body on the UI thread, with no message or answer left from another test.</summary>
-        public static void Run(Action body)
+        /// <summary>
+        /// Runs a test's body on the UI thread with the main window open, and no message or answer left
+        /// from another test.
+        /// </summary>
+        public static void Run(Action<Program> body)
         {
             Exception failure = null;
             ManualResetEventSlim done = new ManualResetEventSlim();
@@ -53,7 +56,13 @@ namespace ZOAD.Tests
             {
                 Messages.Clear();
                 Answer = null;
-                try { body(); }
+                try
+                {
+                    using (Program program = new Program())
+                    {
+                        body(program);
+                    }
+                }
                 catch (Exception e) { failure = e; }
                 finally { done.Set(); }
             });
@@ -98,37 +107,43 @@ namespace ZOAD.Tests
                 return;
             }
             answering = true;
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !answered.Contains(f)).ToArray())
+            try
             {
-                if (form.GetType().Name == "MessageBoxForm")
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !answered.Contains(f)).ToArray())
                 {
-                    answered.Add(form);
-                    Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
-                    All(form).OfType<Button>().First().PerformClick();
-                }
-                else if (form.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm")
-                {
-                    answered.Add(form);
-                    All(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileName;
-                    Press(form, "Open");
-                }
-                else if (Answer != null && Answer(form))
-                {
-                    answered.Add(form);
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        answered.Add(form);
+                        Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+                        All(form).OfType<Button>().First().PerformClick();
+                    }
+                    else if (form.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm")
+                    {
+                        answered.Add(form);
+                        All(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileName;
+                        Press(form, "Open");
+                    }
+                    else if (Answer != null && Answer(form))
+                    {
+                        answered.Add(form);
+                    }
                 }
             }
-            answering = false;
+            finally
+            {
+                answering = false;
+            }
         }
     }
 
-    /// <summary>The main window as Main creates it, on the dongle file given, shown.</summary>
+    /// <summary>The main window as Main creates it, on the sample dongle, shown.</summary>
     public sealed class Program : IDisposable
     {
         public readonly MainForm Form;
 
-        public Program(string dongleFile = "dongle.txt")
+        public Program()
         {
-            Environment.SetEnvironmentVariable("ZPORT", Path.GetFullPath(dongleFile));
+            Environment.SetEnvironmentVariable("ZPORT", Path.GetFullPath("dongle.txt"));
             Form = new MainForm();
             Form.Show();
         }

@@ -45,112 +45,94 @@ namespace ZOAD.Tests
         [Fact]
         public void SendImageByTheButton()
         {
-            Ui.Run(() =>
+            Ui.Run(program =>
             {
-                using (Program program = new Program())
-                {
-                    program.JoinAndScanDevices(0);
-                    Ui.Answer = form => Progress(form, false);
-                    Ui.FileName = Image(1000);
-                    program.List("DevicesLV").Items[1].Selected = true;
-                    program.Click("SendImgBTN");
-                    Ui.Expect("Store Image complete");
-                    Assert.Equal("IEEE Address: 0x124B0001020302 Network Address: 0x796F", shownAddress);
-                    Assert.True(program.Button("SendImgBTN").Enabled);
-                    Assert.True(program.Button("ScanForDevicesBTN").Enabled);
-                }
+                program.JoinAndScanDevices(0);
+                Ui.Answer = form => Progress(form, false);
+                Ui.FileName = Image(1000);
+                program.List("DevicesLV").Items[1].Selected = true;
+                program.Click("SendImgBTN");
+                Ui.Expect("Store Image complete");
+                Assert.Equal("IEEE Address: 0x124B0001020302 Network Address: 0x796F", shownAddress);
+                Assert.True(program.Button("SendImgBTN").Enabled);
+                Assert.True(program.Button("ScanForDevicesBTN").Enabled);
             });
         }
 
         [Fact]
         public void SendImageRefusesWhatCannotBeSent()
         {
-            Ui.Run(() =>
+            Ui.Run(program =>
             {
-                using (Program program = new Program())
-                {
-                    program.JoinAndScanDevices(0);
-                    ListView devices = program.List("DevicesLV");
-                    program.Click("SendImgBTN");
-                    devices.Items[2].Selected = true;
-                    program.Click("SendImgBTN");
-                    devices.Items[0].Selected = true;
-                    Ui.FileName = Image(0);
-                    program.Click("SendImgBTN");
-                    Drop(devices, 0, Image(10), Image(10));
-                    Assert.Equal(new[] { "Please select a device to send image", "This device is not OAD enabled",
-                        "Unable to start OAD session", "Can only select one file at a time" }, Ui.Messages);
-                    Assert.True(program.Button("SendImgBTN").Enabled);
-                }
+                program.JoinAndScanDevices(0);
+                ListView devices = program.List("DevicesLV");
+                program.Click("SendImgBTN");
+                devices.Items[2].Selected = true;
+                program.Click("SendImgBTN");
+                devices.Items[0].Selected = true;
+                Ui.FileName = Image(0);
+                program.Click("SendImgBTN");
+                Drop(devices, 0, Image(10), Image(10));
+                Assert.Equal(new[] { "Please select a device to send image", "This device is not OAD enabled",
+                    "Unable to start OAD session", "Can only select one file at a time" }, Ui.Messages);
+                Assert.True(program.Button("SendImgBTN").Enabled);
             });
         }
 
         [Fact]
         public void FileDroppedOnARowGoesToThatRowsDevice()
         {
-            Ui.Run(() =>
+            Ui.Run(program =>
             {
-                using (Program program = new Program())
-                {
-                    program.JoinAndScanDevices(0);
-                    Ui.Answer = form => Progress(form, false);
-                    ListView devices = program.List("DevicesLV");
-                    devices.Items[1].Selected = true;
-                    Drop(devices, 0, Image(500));
-                    Ui.Expect("Store Image complete");
-                    Assert.Equal("IEEE Address: 0x124B0001020301 Network Address: 0x0000", shownAddress);
-                }
+                program.JoinAndScanDevices(0);
+                Ui.Answer = form => Progress(form, false);
+                ListView devices = program.List("DevicesLV");
+                devices.Items[1].Selected = true;
+                Drop(devices, 0, Image(500));
+                Ui.Expect("Store Image complete");
+                Assert.Equal("IEEE Address: 0x124B0001020301 Network Address: 0x0000", shownAddress);
             });
         }
 
         [Fact]
         public void AbortInTheProgressWindowAbortsTheTransfer()
         {
-            Ui.Run(() =>
+            Ui.Run(program =>
             {
-                using (Program program = new Program())
-                {
-                    program.JoinAndScanDevices(0);
-                    Ui.Answer = form => Progress(form, true);
-                    Ui.FileName = Image(64 * 1024);
-                    program.List("DevicesLV").Items[0].Selected = true;
-                    program.Click("SendImgBTN");
-                    Ui.Expect("Store Image aborted");
-                    Assert.DoesNotContain("Store Image complete", Ui.Messages);
-                    Assert.True(program.Button("SendImgBTN").Enabled);
-                }
+                program.JoinAndScanDevices(0);
+                Ui.Answer = form => Progress(form, true);
+                Ui.FileName = Image(64 * 1024);
+                program.List("DevicesLV").Items[0].Selected = true;
+                program.Click("SendImgBTN");
+                Ui.Expect("Store Image aborted");
+                Assert.DoesNotContain("Store Image complete", Ui.Messages);
+                Assert.True(program.Button("SendImgBTN").Enabled);
             });
         }
 
         [Fact]
         public void FileDroppedOnADeviceThatIsNotOadEnabledFails()
         {
-            Ui.Run(() =>
+            Ui.Run(program =>
             {
-                using (Program program = new Program())
-                {
-                    program.JoinAndScanDevices(0);
-                    Drop(program.List("DevicesLV"), 2, Image(500));
-                    Ui.Expect("Store Image failed");
-                    Assert.True(program.Button("SendImgBTN").Enabled);
-                }
+                program.JoinAndScanDevices(0);
+                Drop(program.List("DevicesLV"), 2, Image(500));
+                Ui.Expect("Store Image failed");
+                Assert.True(program.Button("SendImgBTN").Enabled);
             });
         }
 
         [Fact]
         public void UpgradeDongle()
         {
-            Ui.Run(() =>
+            Ui.Run(program =>
             {
-                using (Program program = new Program())
-                {
-                    Ui.Answer = form => Progress(form, false);
-                    Ui.FileName = Image(1000);
-                    program.Click("UpDongleBTN");
-                    Ui.Expect("Store Image complete");
-                    Assert.Equal("IEEE Address: 0x1A2B3C4D Dongle", shownAddress);
-                    Assert.True(program.Button("UpDongleBTN").Enabled);
-                }
+                Ui.Answer = form => Progress(form, false);
+                Ui.FileName = Image(1000);
+                program.Click("UpDongleBTN");
+                Ui.Expect("Store Image complete");
+                Assert.Equal("IEEE Address: 0x1A2B3C4D Dongle", shownAddress);
+                Assert.True(program.Button("UpDongleBTN").Enabled);
             });
         }
     }
