@@ -20,7 +20,7 @@ namespace TI.ZPortLib
         private readonly object traceLock = new object();
         private string traceFile;
 
-        public ZPort(int id)
+        internal ZPort(int id)
         {
             ID = id;
         }
