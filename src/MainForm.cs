@@ -784,12 +784,18 @@ namespace ZOAD
 
             NetworkIDLBL.Text = "Using Network ID: 0x" + pan.ID.ToString("X4");
 
-            // This relies on the row chosen for Join still being selected when the join completes.
-            // Row 0 is then Channel and row 1 is Pan ID.
-            NetworksLV.SelectedItems[0].SubItems[0].ForeColor = System.Drawing.Color.White;
-            NetworksLV.SelectedItems[0].SubItems[1].ForeColor = System.Drawing.Color.White;
-            NetworksLV.SelectedItems[0].SubItems[0].BackColor = System.Drawing.Color.Green;
-            NetworksLV.SelectedItems[0].SubItems[1].BackColor = System.Drawing.Color.Green;
+            // The joined row is the one whose Tag is the Pan joined, whatever is selected now.
+            // SubItem 0 is Channel and SubItem 1 is Pan ID.
+            foreach (System.Windows.Forms.ListViewItem row in NetworksLV.Items)
+            {
+                if (row.Tag == pan)
+                {
+                    row.SubItems[0].ForeColor = System.Drawing.Color.White;
+                    row.SubItems[1].ForeColor = System.Drawing.Color.White;
+                    row.SubItems[0].BackColor = System.Drawing.Color.Green;
+                    row.SubItems[1].BackColor = System.Drawing.Color.Green;
+                }
+            }
 
             // While joined, network scanning and dongle upgrade are disabled until
             // MyZApp_OnLeaveComplete turns them back on.
@@ -878,7 +884,7 @@ namespace ZOAD
             {
                 MyZApp.Controller.PanManager.Join((TI.ZAppLib.Network.Pan)NetworksLV.SelectedItems[0].Tag, TI.ZAppLib.PanMgr.JOIN_TYPE.ASSOCIATION);
             }
-            else
+            else if (fJoined)
             {
                 System.Windows.Forms.MessageBox.Show(" Already joined to network", "Message");
             }
@@ -901,7 +907,7 @@ namespace ZOAD
             ScanForDevicesBTN.Enabled = false;
             UpDongleBTN.Enabled = true;
             SendImgBTN.Enabled = false;
-            RestartDevBTN.Enabled = true;
+            RestartDevBTN.Enabled = false;
             fJoined = false;
             // The list is cleared after leaving, so a new network scan is needed before joining
             // again.
@@ -1102,8 +1108,8 @@ namespace ZOAD
 
         private void timerScan_Tick(object sender, System.EventArgs e)
         {
-            // The timer only acts while a scan form is visible and checks the network form first.
-            // If neither form is visible, it keeps ticking.
+            // The timer checks the network form first. Once neither scan form is visible, the
+            // scan has ended and the timer stops.
             if (fNetworkScanForm.Visible)
             {
                 if (inProgress == false)
@@ -1129,6 +1135,10 @@ namespace ZOAD
                 {
                     fDeviceScanForm.TimerLBL.Text = "";
                 }                
+            }
+            else
+            {
+                timerScan.Stop();
             }
             
         }
@@ -1158,7 +1168,15 @@ namespace ZOAD
                     if (target != null)
                     {
                         // The target is the row under the drop point, not the current selection.
-                        SendImg( files[0], (TI.ZAppLib.Network.Node)target.Tag );
+                        // A device that is not OAD enabled is refused as in SendImgBTN_Click.
+                        if (((TI.ZAppLib.Network.Node)target.Tag).Attributes.FirmwareInfo != null)
+                        {
+                            SendImg( files[0], (TI.ZAppLib.Network.Node)target.Tag );
+                        }
+                        else
+                        {
+                            MessageBox.Show("This device is not OAD enabled", "Message", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        }
                     }
                     else
                     {
@@ -1227,6 +1245,9 @@ namespace ZOAD
                 RestartDevBTN.Enabled  = true;
                 JoinNetworkBTN.Enabled = true;
             }
+
+            // A form shown with ShowDialog is not released when it closes.
+            fUpgradeProgressForm.Dispose();
         }               
 
         private void RestartDevBTN_Click(object sender, System.EventArgs e)
@@ -1284,6 +1305,8 @@ namespace ZOAD
                     }
                 }
             }
+
+            fUpgradeProgressForm.Dispose();
         }
 	}
 }

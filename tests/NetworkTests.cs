@@ -60,6 +60,8 @@ namespace ZOAD.Tests
                 program.Click("ScanForNetworksBTN");
                 networks.Items[2].Selected = true;
                 program.Click("JoinNetworkBTN");
+                // A click on an empty part of the list before the join completes clears the selection.
+                networks.SelectedItems.Clear();
                 Ui.Expect("Join to ID: 0x2222 complete");
                 Assert.Equal(Color.Green, networks.Items[2].SubItems[1].BackColor);
                 Assert.Equal("Using Network ID: 0x2222", program.Find<Label>("NetworkIDLBL").Text);

@@ -73,8 +73,9 @@ namespace ZOAD.Tests
                 Ui.FileName = Image(0);
                 program.Click("SendImgBTN");
                 Drop(devices, 0, Image(10), Image(10));
+                Drop(devices, 2, Image(10));
                 Assert.Equal(new[] { "Please select a device to send image", "This device is not OAD enabled",
-                    "Unable to start OAD session", "Can only select one file at a time" }, Ui.Messages);
+                    "Unable to start OAD session", "Can only select one file at a time", "This device is not OAD enabled" }, Ui.Messages);
                 Assert.True(program.Button("SendImgBTN").Enabled);
             });
         }
@@ -106,18 +107,6 @@ namespace ZOAD.Tests
                 program.Click("SendImgBTN");
                 Ui.Expect("Store Image aborted");
                 Assert.DoesNotContain("Store Image complete", Ui.Messages);
-                Assert.True(program.Button("SendImgBTN").Enabled);
-            });
-        }
-
-        [Fact]
-        public void FileDroppedOnADeviceThatIsNotOadEnabledFails()
-        {
-            Ui.Run(program =>
-            {
-                program.JoinAndScanDevices(0);
-                Drop(program.List("DevicesLV"), 2, Image(500));
-                Ui.Expect("Store Image failed");
                 Assert.True(program.Button("SendImgBTN").Enabled);
             });
         }
