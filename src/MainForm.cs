@@ -1169,9 +1169,10 @@ namespace ZOAD
                     {
                         // The target is the row under the drop point, not the current selection.
                         // A device that is not OAD enabled is refused as in SendImgBTN_Click.
-                        if (((TI.ZAppLib.Network.Node)target.Tag).Attributes.FirmwareInfo != null)
+                        TI.ZAppLib.Network.Node node = (TI.ZAppLib.Network.Node)target.Tag;
+                        if (node.Attributes.FirmwareInfo != null)
                         {
-                            SendImg( files[0], (TI.ZAppLib.Network.Node)target.Tag );
+                            SendImg( files[0], node );
                         }
                         else
                         {
