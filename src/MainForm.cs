@@ -658,8 +658,8 @@ namespace ZOAD
 		{
             // The result includes this process, so more than one entry means another instance with
             // the same process name is already running.
-            Process[] pName = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
-            if (pName.Length > 1)
+            Process[] processes = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
+            if (processes.Length > 1)
             {
                 MessageBox.Show("Z.O.A.D. is already running", "Message", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 Environment.Exit(-1);
