@@ -1152,19 +1152,16 @@ namespace ZOAD
         {
             // DragEventArgs gives screen coordinates. GetItemAt needs list-view client
             // coordinates.
-            Point screen_pt = new Point(e.X, e.Y);
-
-            screen_pt = this.DevicesLV.PointToClient(screen_pt);
+            Point client_pt = this.DevicesLV.PointToClient(new Point(e.X, e.Y));
             
             // Get the file from the drag & drop
-            bool file_present = e.Data.GetDataPresent(DataFormats.FileDrop);
-            if (file_present)
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
                 // Only a drop of exactly one file starts an upgrade.
                 if (files.Length == 1)
                 {
-                    ListViewItem target = DevicesLV.GetItemAt(screen_pt.X, screen_pt.Y);
+                    ListViewItem target = DevicesLV.GetItemAt(client_pt.X, client_pt.Y);
                     if (target != null)
                     {
                         // The target is the row under the drop point, not the current selection.
@@ -1193,18 +1190,13 @@ namespace ZOAD
 
         private void DevicesLV_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
         {
-            Point screen_pt = new Point(e.X, e.Y);
-
-            screen_pt = this.DevicesLV.PointToClient(screen_pt);
-            
             e.Effect = DragDropEffects.Copy ;
         }
 
         private void DevicesLV_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
         {
             // Get the file from the drag & drop
-            bool file_present = e.Data.GetDataPresent(DataFormats.FileDrop);
-            if (file_present)
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 // The effect is set only for file drops. Any other data keeps the default effect,
                 // so it cannot be dropped.
